@@ -11,6 +11,7 @@ using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Threading;
 using Microsoft.Win32;
+using WindowsFirewallControl.Enums;
 using WindowsFirewallControl.Utils;
 using Version = System.Version;
 
@@ -19,10 +20,8 @@ namespace WindowsFirewallControl
     /// <summary>
     ///     Interaction logic for App.xaml.
     /// </summary>
-    public class App : Application
+    public partial class App : Application
     {
-        private bool _contentLoaded;
-
         internal static bool IsAdministrator = new WindowsPrincipal(WindowsIdentity.GetCurrent()).IsInRole(WindowsBuiltInRole.Administrator);
         internal static readonly int ProcessId = Process.GetCurrentProcess().Id;
         internal static readonly int CurrentSessionId = Process.GetCurrentProcess().SessionId;
@@ -155,35 +154,6 @@ namespace WindowsFirewallControl
                 $"{type} was caught:!\n\n{message}\n\nPress OK to exit the installer.",
                 type.ToString(),
                 MessageBoxButton.OK, MessageBoxImage.Error);
-        }
-
-        /// <summary>
-        ///     InitializeComponent
-        /// </summary>
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "8.0.18.0")]
-        public void InitializeComponent()
-        {
-            if (_contentLoaded)
-                return;
-
-            _contentLoaded = true;
-            StartupUri = new System.Uri("Setup.xaml", UriKind.Relative);
-            var resourceLocater = new Uri("/wfc6setup;component/app.xaml", UriKind.Relative);
-            LoadComponent(this, resourceLocater);
-        }
-
-        /// <summary>
-        ///     Application Entry Point.
-        /// </summary>
-        [System.STAThreadAttribute()]
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "8.0.18.0")]
-        public static void Main()
-        {
-            var app = new App();
-            app.InitializeComponent();
-            app.Run();
         }
     }
 }

@@ -14,12 +14,11 @@ namespace WindowsFirewallControl
     /// <summary>
     ///     Interaction logic for Setup.xaml.
     /// </summary>
-    public class Setup : Window, IComponentConnector
+    public partial class Setup : Window
     {
         private readonly string[] _args = Environment.GetCommandLineArgs();
         private readonly SetupViewModel _setupViewModel;
         private readonly SingleInstanceManager _singleInstanceManager;
-        private bool _contentLoaded;
 
         public Setup()
         {
@@ -92,41 +91,11 @@ namespace WindowsFirewallControl
             Close();
         }
 
-        /// <summary>
-        ///     InitializeComponent
-        /// </summary>
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "8.0.18.0")]
-        public void InitializeComponent()
-        {
-            if (_contentLoaded)
-                return;
-
-
-            _contentLoaded = true;
-            var resourceLocater = new Uri("/wfc6setup;component/setup.xaml", UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-
         [DebuggerNonUserCode]
         [GeneratedCode("PresentationBuildTasks", "8.0.18.0")]
         internal Delegate _CreateDelegate(Type delegateType, string handler)
         {
             return Delegate.CreateDelegate(delegateType, this, handler);
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "8.0.18.0")]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            if (connectionId == 1)
-            {
-                ((Button)target).Click += OnCloseButtonClick;
-                return;
-            }
-
-            _contentLoaded = true;
         }
     }
 }

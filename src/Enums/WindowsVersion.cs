@@ -28,6 +28,11 @@ namespace WindowsFirewallControl.Enums
         /// <summary>
         /// Windows 10
         /// </summary>
-        Windows10 = 4
+        Windows10 = 4,
+
+        /// <summary>
+        /// Not Windows, or older than Windows XP
+        /// </summary>
+        WindowsUnknown = 5
     }
 }

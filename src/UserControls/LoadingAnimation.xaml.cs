@@ -13,13 +13,9 @@ namespace WindowsFirewallControl.UserControls
     /// <summary>
     ///     Interaction logic for LoadingAnimation.xaml.
     /// </summary>
-    public class LoadingAnimation : UserControl, IComponentConnector
+    public partial class LoadingAnimation : UserControl
     {
         private readonly Storyboard storyBoard;
-
-        internal RotateTransform GridRotate;
-
-        private bool _contentLoaded;
 
         public LoadingAnimation()
         {
@@ -42,36 +38,6 @@ namespace WindowsFirewallControl.UserControls
             {
                 storyBoard.Stop();
             }
-        }
-        /// <summary>
-        ///     InitializeComponent
-        /// </summary>
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "8.0.18.0")]
-        public void InitializeComponent()
-        {
-            if (_contentLoaded)
-                return;
-
-            _contentLoaded = true;
-
-            var resourceLocater = new Uri("/wfc6setup;component/usercontrols/loadinganimation.xaml",
-                UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-
-        [DebuggerNonUserCode]
-        [GeneratedCode("PresentationBuildTasks", "8.0.18.0")]
-        [EditorBrowsable(EditorBrowsableState.Never)]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            if (connectionId == 1)
-            {
-                GridRotate = (RotateTransform)target;
-                return;
-            }
-
-            _contentLoaded = true;
         }
     }
 }
