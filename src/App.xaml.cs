@@ -131,19 +131,19 @@ namespace WindowsFirewallControl
 
         private void TaskSchedulerUnobservedTaskException(object sender, UnobservedTaskExceptionEventArgs e)
         {
-            ShowErrorMessageBox(e.GetType(), e.Exception.ToString());
+            ShowErrorMessageBox(e.Exception.GetType(), e.Exception.ToString());
             Environment.Exit(0);
         }
 
         private void CurrentDomainUnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
-            ShowErrorMessageBox(e.GetType(), e.ExceptionObject.ToString());
+            ShowErrorMessageBox(e.ExceptionObject.GetType(), e.ExceptionObject.ToString());
             Environment.Exit(0);
         }
 
         private void CurrentDispatcherUnhandledException(object sender, DispatcherUnhandledExceptionEventArgs e)
         {
-            ShowErrorMessageBox(e.GetType(), e.Exception.ToString());
+            ShowErrorMessageBox(e.Exception.GetType(), e.Exception.ToString());
             e.Handled = true;
             Environment.Exit(0);
         }
