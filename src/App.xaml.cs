@@ -1,10 +1,8 @@
 using System;
-using System.CodeDom.Compiler;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Security.Principal;
-using System.ServiceProcess;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Interop;
@@ -12,7 +10,6 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using Microsoft.Win32;
 using WindowsFirewallControl.Enums;
-using WindowsFirewallControl.Utils;
 using Version = System.Version;
 
 namespace WindowsFirewallControl

@@ -1,11 +1,8 @@
 using System;
 using System.CodeDom.Compiler;
-using System.ComponentModel;
 using System.Diagnostics;
 using System.Linq;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Markup;
 using WindowsFirewallControl.Utils;
 using WindowsFirewallControl.ViewModel;
 

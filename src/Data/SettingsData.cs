@@ -1,6 +1,5 @@
 namespace WindowsFirewallControl.Data
 {
-    using System;
     using Enums;
     using Microsoft.Win32;
 

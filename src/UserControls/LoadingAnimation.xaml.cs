@@ -1,12 +1,6 @@
-using System;
-using System.CodeDom.Compiler;
-using System.ComponentModel;
-using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using System.Windows.Media;
-using System.Windows.Markup;
 
 namespace WindowsFirewallControl.UserControls
 {

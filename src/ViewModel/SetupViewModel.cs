@@ -6,7 +6,6 @@ namespace WindowsFirewallControl.ViewModel
     using System.Windows;
     using System.Windows.Input;
     using Common;
-    using Data;
     using Factory;
     using Utils;
 
